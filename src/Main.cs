@@ -57,7 +57,7 @@ namespace InfernoTranslationMod
                 ((Inferno.Main.EnableSkills.Value || Inferno.Main.EnableStats.Value) ? ">Способности врагов: <style=cDeath>Улучшенные</style>\n" : "") +
                 (Inferno.Main.EnableAI.Value ? ">Вражеский ИИ: <style=cDeath>Обновлённый" + (Inferno.Main.AIScaling.Value > 0f ? " + Развивающийся</style>\n" : "</style>\n") : "") +
                 (Inferno.Main.MonsterLimit.Value == 40f ? "" : (Inferno.Main.MonsterLimit.Value < 40f ?
-                $">Предел количества врагов: <style=cIsHealing>{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>" : $">Предел количества врагов: <style=cDeath>+{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n")) +
+                $">Предел количества врагов: <style=cIsHealing>{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n" : $">Предел количества врагов: <style=cDeath>+{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n")) +
                 (Inferno.Main.AllyPermanentDamage.Value > 0f ? ">Союзники получают <style=cDeath>неизгладимый урон</style>\n" : "") + "</style>", "RU");
             // Achievement tokens follow the pattern ACHIEVEMENT_<SURVIVOR>CLEARGAMEINFERNO_NAME /
             // _DESCRIPTION; a key must match the Inferno token exactly, or the Russian text is
@@ -115,7 +115,7 @@ namespace InfernoTranslationMod
                         ((Inferno.Main.EnableSkills.Value || Inferno.Main.EnableStats.Value) ? ">Способности врагов: <style=cDeath>Улучшенные</style>\n" : "") +
                         (Inferno.Main.EnableAI.Value ? ">Вражеский ИИ: <style=cDeath>Обновлённый" + (Inferno.Main.AIScaling.Value > 0f ? " + Развивающийся</style>\n" : "</style>\n") : "") +
                         (Inferno.Main.MonsterLimit.Value == 40f ? "" : (Inferno.Main.MonsterLimit.Value < 40f ?
-                        $">Предел количества врагов: <style=cIsHealing>{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>" : $">Предел количества врагов: <style=cDeath>+{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n")) +
+                        $">Предел количества врагов: <style=cIsHealing>{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n" : $">Предел количества врагов: <style=cDeath>+{((Inferno.Main.MonsterLimit.Value - 40f) / 40f) * 100}%</style>\n")) +
                         (Inferno.Main.AllyPermanentDamage.Value > 0f ? ">Союзники получают <style=cDeath>неизгладимый урон</style>\n" : "") + "</style>";
                     }
                     // Eclipse texts are substituted only while the Inferno InfernalEclipse setting

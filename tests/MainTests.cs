@@ -118,6 +118,14 @@ namespace InfernoTranslationMod.Tests
             AssertDescriptionLine(">Предел количества врагов", line);
         }
 
+        [Fact]
+        public void AllyLineStartsItsOwnLineAfterAnEnemyLimitUnder40()
+        {
+            Inferno.Main.MonsterLimit.Value = 20f;
+            Inferno.Main.AllyPermanentDamage.Value = 1f;
+            Assert.Contains("<style=cIsHealing>-50%</style>\n>Союзники получают", Lookup("RU", "INFERNO_DESCRIPTION"));
+        }
+
         [Theory]
         [InlineData(false, 1f, null)]
         [InlineData(true, 0f, ">Вражеский ИИ: <style=cDeath>Обновлённый</style>\n")]
