@@ -45,8 +45,8 @@ namespace InfernoTranslationMod
             // startup values; the hook below returns a fresh build for Russian and takes
             // precedence.
             LanguageAPI.Add("INFERNO_DESCRIPTION", "Только для опытных игроков. Каждый шаг требует сосредоточенности и сноровки. Вы будете уничтожены." +
-                $"<style=cStack>\n\n" +
-                $">Регенерация здоровья игрока: <style=cDeath>-40%</style> \n" +
+                "<style=cStack>\n\n" +
+                ">Регенерация здоровья игрока: <style=cDeath>-40%</style> \n" +
                 (Inferno.Main.Scaling.Value <= 0 ? ">Сложность: <style=cDeath>0%</style>\n" : Inferno.Main.Scaling.Value == 100 ? "" : Inferno.Main.Scaling.Value < 100 ?
                 $">Сложность: <style=cIsHealing>{Inferno.Main.Scaling.Value - 100}% + Бесконечно</style>\n" :
                 $">Сложность: <style=cDeath>+{Inferno.Main.Scaling.Value - 100}% + Бесконечно</style>\n") +
@@ -103,8 +103,8 @@ namespace InfernoTranslationMod
                         // description follows the current Inferno config values rather than the
                         // values read once at startup. Keep both copies in step when editing.
                         return "Только для опытных игроков. Каждый шаг требует сосредоточенности и сноровки. Вы будете уничтожены." +
-                        $"<style=cStack>\n\n" +
-                        $">Регенерация здоровья игрока: <style=cDeath>-40%</style> \n" +
+                        "<style=cStack>\n\n" +
+                        ">Регенерация здоровья игрока: <style=cDeath>-40%</style> \n" +
                         (Inferno.Main.Scaling.Value <= 0 ? ">Сложность: <style=cDeath>0%</style>\n" : Inferno.Main.Scaling.Value == 100 ? "" : Inferno.Main.Scaling.Value < 100 ?
                         $">Сложность: <style=cIsHealing>{Inferno.Main.Scaling.Value - 100}% + Бесконечно</style>\n" :
                         $">Сложность: <style=cDeath>+{Inferno.Main.Scaling.Value - 100}% + Бесконечно</style>\n") +
