@@ -39,7 +39,7 @@ namespace InfernoTranslationMod
             // the hook can reach it.
             modLogger = Logger;
 
-            // 1. Регистрируем токены в системе
+            // Регистрируем токены в системе
             LanguageAPI.Add("INFERNO_NAME", "Геенна", "RU");
             // Built once at Awake from the Inferno config, so this registered copy holds the
             // startup values; the hook below returns a fresh build for Russian and takes
