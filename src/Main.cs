@@ -141,7 +141,7 @@ namespace InfernoTranslationMod
                                 return "<style=cIsUtility>«Геенническое Затмение»</style>\u00A0— это режим игры, добавляющий складывающиеся модификаторы испытаний к вашей попытке. Каждый раз, когда вы <style=cIsUtility>проходите игру</style>, ваш уровень Гееннического Затмения при игре за данного выжившего <style=cIsUtility>повышается навсегда</style>. Уровень может повышаться до <style=cIsUtility>8</style> раз.";
                             case "ECLIPSE_GAMEMODE_START":
                                 return "Start <style=cDeath>Геенническое Затмение</style>";
-                            // Level names run 1 to 16 here, while the mode description below
+                            // Level names run 1 to 16 here, while the mode description above
                             // speaks of up to 8 raises; the extra cases only matter if such tokens
                             // are requested.
                             case "ECLIPSE_1_NAME":
